@@ -165,4 +165,51 @@ public partial class CMC : MonoBehaviour
             }
         }
     }
+
+    /// <summary>
+    /// The maps cleared and the next one are open; a lock shows on the others, a mark on the cleared.
+    /// </summary>
+    void AA()
+    {
+        max = mcmn + 1;
+        ax1.SetActive(1 > max);
+        m1a.SetActive(PlayerPrefs.GetInt("Map1") == 1);
+        ax2.SetActive(2 > max);
+        m2a.SetActive(PlayerPrefs.GetInt("Map2") == 1);
+        ax3.SetActive(3 > max);
+        m3a.SetActive(PlayerPrefs.GetInt("Map3") == 1);
+        ax4.SetActive(4 > max);
+        m4a.SetActive(PlayerPrefs.GetInt("Map4") == 1);
+        ax5.SetActive(5 > max);
+        m5a.SetActive(PlayerPrefs.GetInt("Map5") == 1);
+    }
+
+    void AB()
+    {
+        m1b.SetActive(PlayerPrefs.GetInt("Space1") == 1);
+        space1.SetActive(PlayerPrefs.GetInt("Space1") == 1);
+        m2b.SetActive(PlayerPrefs.GetInt("Space2") == 1);
+        space2.SetActive(PlayerPrefs.GetInt("Space2") == 1);
+        m3b.SetActive(PlayerPrefs.GetInt("Space3") == 1);
+        space31.SetActive(PlayerPrefs.GetInt("Space3") == 1);
+        space32.SetActive(PlayerPrefs.GetInt("Space3") == 1);
+        m4b.SetActive(PlayerPrefs.GetInt("Space4") == 1);
+        space4.SetActive(PlayerPrefs.GetInt("Space4") == 1);
+        m5b.SetActive(PlayerPrefs.GetInt("Space5") == 1);
+        space5.SetActive(PlayerPrefs.GetInt("Space5") == 1);
+    }
+
+    void AC()
+    {
+        m1c.SetActive(PlayerPrefs.GetInt("Coin1") == 1);
+        coin1.SetActive(PlayerPrefs.GetInt("Coin1") == 1);
+        m2c.SetActive(PlayerPrefs.GetInt("Coin2") == 1);
+        coin2.SetActive(PlayerPrefs.GetInt("Coin2") == 1);
+        m3c.SetActive(PlayerPrefs.GetInt("Coin3") == 1);
+        coin3.SetActive(PlayerPrefs.GetInt("Coin3") == 1);
+        m4c.SetActive(PlayerPrefs.GetInt("Coin4") == 1);
+        coin4.SetActive(PlayerPrefs.GetInt("Coin4") == 1);
+        m5c.SetActive(PlayerPrefs.GetInt("Coin5") == 1);
+        coin5.SetActive(PlayerPrefs.GetInt("Coin5") == 1);
+    }
 }

@@ -32,7 +32,7 @@ public class Chaser : MonoBehaviour {
 	}
 
 	void Update () {
-		if (GameState.ready || GameState.isWate || GameState.tar || GameState.cle)
+		if (Player.ready || Player.isWate || Player.tar || Player.cle)
 			return;
 
 		ani.SetBool("Action", false);

@@ -109,4 +109,37 @@ public partial class GM : MonoBehaviour {
             }
         }
     }
+
+    /// <summary>
+    /// Only the spaces saved as taken show.
+    /// </summary>
+    void xmlLoad()
+    {
+        space1.SetActive(PlayerPrefs.GetInt("Space1") == 1);
+        space2.SetActive(PlayerPrefs.GetInt("Space2") == 1);
+        space31.SetActive(PlayerPrefs.GetInt("Space3") == 1);
+        space32.SetActive(PlayerPrefs.GetInt("Space3") == 1);
+        space4.SetActive(PlayerPrefs.GetInt("Space4") == 1);
+        space5.SetActive(PlayerPrefs.GetInt("Space5") == 1);
+        space6.SetActive(PlayerPrefs.GetInt("Space6") == 1);
+        space7.SetActive(PlayerPrefs.GetInt("Space7") == 1);
+        space8.SetActive(PlayerPrefs.GetInt("Space8") == 1);
+        space9.SetActive(PlayerPrefs.GetInt("Space9") == 1);
+        space10.SetActive(PlayerPrefs.GetInt("Space10") == 1);
+        space11.SetActive(PlayerPrefs.GetInt("Space11") == 1);
+        space12.SetActive(PlayerPrefs.GetInt("Space12") == 1);
+        space13.SetActive(PlayerPrefs.GetInt("Space13") == 1);
+        space14.SetActive(PlayerPrefs.GetInt("Space14") == 1);
+        space15.SetActive(PlayerPrefs.GetInt("Space15") == 1);
+        space16.SetActive(PlayerPrefs.GetInt("Space16") == 1);
+        space17.SetActive(PlayerPrefs.GetInt("Space17") == 1);
+        space18.SetActive(PlayerPrefs.GetInt("Space18") == 1);
+        space19.SetActive(PlayerPrefs.GetInt("Space19") == 1);
+        space20.SetActive(PlayerPrefs.GetInt("Space20") == 1);
+        space21.SetActive(PlayerPrefs.GetInt("Space21") == 1);
+        space22.SetActive(PlayerPrefs.GetInt("Space22") == 1);
+        space23.SetActive(PlayerPrefs.GetInt("Space23") == 1);
+        space24.SetActive(PlayerPrefs.GetInt("Space24") == 1);
+        space25.SetActive(PlayerPrefs.GetInt("Space25") == 1);
+    }
 }

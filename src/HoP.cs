@@ -224,10 +224,10 @@ public class HoP : MonoBehaviour {
 			readyTime--;
 			if (readyTime <= 0) {
 				ready = false;
-				// Loops until the "chick" object has at least one child. If Range(1, 10) picks a
+				// Loops until the "chick" child named tc shows. If Range(1, 10) picks a
 				// name with no matching child, FindChild returns null and the SetActive call
 				// throws. The int overload excludes its upper bound, so tc is 1 to 9.
-				while (0 == chick.transform.childCount) {
+				while (!chick.transform.FindChild("" + tc).gameObject.activeSelf) {
 					tc = UnityEngine.Random.Range(1, 10);
 					chick.transform.FindChild("" + tc).gameObject.SetActive(true);
 				}

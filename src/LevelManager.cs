@@ -143,8 +143,8 @@ public partial class LevelManager : MonoBehaviour {
 	}
 
 	void Update () {
-		// No clear check runs while GameState.ready or GameState.isWate is set.
-		if (GameState.ready || GameState.isWate)
+		// No clear check runs while Player.ready or Player.isWate is set.
+		if (Player.ready || Player.isWate)
 			return;
 		
 		// The level is cleared only when all thirteen counters are zero; this runs every frame, so
@@ -178,5 +178,21 @@ public partial class LevelManager : MonoBehaviour {
 		if (PlayerPrefs.GetInt("MCMN") < lmn && lmn <= 25) {
 			PlayerPrefs.SetInt("MCMN", lmn);
 		}
+	}
+
+	void Rea() {
+		tgn00 = RM.Cou("TG00", tg00, tgnu00);
+		tgn01 = RM.Cou("TG01", tg01, tgnu01);
+		tgn02 = RM.Cou("TG02", tg02, tgnu02);
+		tgn03 = RM.Cou("TG03", tg03, tgnu03);
+		tgn04 = RM.Cou("TG04", tg04, tgnu04);
+		tgn05 = RM.Cou("TG05", tg05, tgnu05);
+		tgn06 = RM.Cou("TG06", tg06, tgnu06);
+		tgn07 = RM.Cou("TG07", tg07, tgnu07);
+		tgn08 = RM.Cou("TG08", tg08, tgnu08);
+		tgn09 = RM.Cou("TG09", tg09, tgnu09);
+		tgn10 = RM.Cou("TG10", tg10, tgnu10);
+		tgn11 = RM.Cou("TG11", tg11, tgnu11);
+		tgn12 = RM.Cou("TG12", tg12, tgnu12);
 	}
 }

@@ -90,6 +90,112 @@ public class Player : MonoBehaviour {
 	public static bool ready = true;
 	public static bool isWate = true;
 	
+	void Start () {
+		mainCamera = GameObject.FindWithTag ("MainCamera").gameObject;
+		camera = GameObject.FindWithTag ("Camera").gameObject;
+		cam = Camera.main;
+		fieldofView = GameObject.FindWithTag ("MainCamera").GetComponent<Camera> ();
+		smoothFollow = GameObject.FindWithTag ("Camera").GetComponent<SmoothFollow> ();
+		rm = GameObject.Find ("Rotary");
+		rmd = GameObject.Find ("RotaryDown");
+		shot = GameObject.Find ("Shot");
+		qm = GameObject.Find ("QuitDialog");
+		pla = GameObject.Find ("Play");
+		loa = GameObject.Find ("LOAD");
+		nex = GameObject.Find ("NEXT");
+		ra = GameObject.Find ("RELOAD");
+		cle1 = GameObject.Find ("Clear1");
+		cle2 = GameObject.Find ("Clear2");
+		cle3 = GameObject.Find ("Clear3");
+		space = GameObject.Find ("SpaceMark");
+		coin = GameObject.Find ("CoinMark");
+		head = GameObject.FindWithTag ("Head").gameObject;
+		wingLeft = GameObject.FindWithTag ("WingL").gameObject;
+		wingRight = GameObject.FindWithTag ("WingR").gameObject;
+		gun = GameObject.FindWithTag ("Gun").gameObject;
+		bs = GameObject.FindWithTag ("BS").gameObject;
+		br = GameObject.FindWithTag ("BR").gameObject;
+		bl = GameObject.FindWithTag ("BL").gameObject;
+		bj = GameObject.FindWithTag ("BJ").gameObject;
+		bsc = GameObject.FindWithTag ("BSC").gameObject;
+		sc = GameObject.FindWithTag ("SC").gameObject;
+		lmn = PlayerPrefs.GetInt ("LMN");
+		lmnN = lmn + 1;
+		// The flags are static and outlive a scene load, so each map starts them anew.
+		ready = false;
+		isWate = false;
+		tar = false;
+		cle = false;
+		sho = false;
+		MC ();
+		qm.SetActive (false);
+		shot.SetActive (false);
+		space.SetActive (false);
+		coin.SetActive (false);
+	}
+	
+	void Update () {
+		if (Input.touchCount == 0) {
+			mobile = false;
+		} else {
+			mobile = true;
+		}
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+			qm.SetActive (true);
+			isWate = true;
+		} else if ((isWate || cle) && Input.GetButtonDown ("Fire1")) {
+			Cm ();
+		}
+		M ();
+		Z ();
+		IsC ();
+		if (taring) {
+			L ();
+		}
+		if (taru) {
+			RMU ();
+		}
+		if (tard) {
+			RMD ();
+		}
+		if (sho) {
+			sht--;
+			if (sht <= 0) {
+				sho = false;
+				shot.SetActive (false);
+			}
+		}
+		if (shot.activeSelf) {
+			shot.transform.Rotate (Vector3.right * 10.0f * Time.deltaTime);
+			shtT--;
+			if (shtT <= 0) {
+				shot.SetActive (false);
+			}
+		}
+		if (cle) {
+			cle1.transform.localScale = new Vector3 (cle1.transform.localScale.x + 3, cle1.transform.localScale.y * 0.1f, cle1.transform.localScale.z * 0.1f);
+			cle2.transform.localScale = new Vector3 (cle2.transform.localScale.x + 5, cle2.transform.localScale.y * 0.1f, cle2.transform.localScale.z * 0.1f);
+			cle3.transform.localScale = new Vector3 (cle3.transform.localScale.x + 7, cle3.transform.localScale.y * 0.1f, cle3.transform.localScale.z * 0.1f);
+			if (3 <= cle1.transform.localScale.x) {
+				nex.transform.position = new Vector3 (Screen.width / 3 * 2 + 30, Screen.height / 2, 0);
+				ra.transform.position = new Vector3 (Screen.width / 3 - 30, Screen.height / 2, 0);
+			}
+		}
+		// Energy spent: the player dies, and deadTime later the map starts again.
+		if (energy <= 0) {
+			isDead = true;
+		}
+		if (isDead) {
+			deadTime -= Time.deltaTime;
+			if (deadTime <= 0) {
+				pla.SetActive (false);
+				loa.SetActive (true);
+				cle = false;
+				Application.LoadLevel ("Map" + lmn);
+			}
+		}
+	}
+	
 	void M () {
 		if (ready || isWate || cle) {
 			return;

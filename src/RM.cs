@@ -131,4 +131,64 @@ public partial class RM : MonoBehaviour
 			PlayerPrefs.SetInt("MCMN",lmn);
 		}
 	}
+	/// <summary>
+	/// Counts each type's targets on the map and shows the number; a type the map lacks is hidden.
+	/// </summary>
+	void Rea()
+	{
+		tgn00 = Cou("TG00",tg00,tgnu00);
+		tgn01 = Cou("TG01",tg01,tgnu01);
+		tgn02 = Cou("TG02",tg02,tgnu02);
+		tgn03 = Cou("TG03",tg03,tgnu03);
+		tgn04 = Cou("TG04",tg04,tgnu04);
+		tgn05 = Cou("TG05",tg05,tgnu05);
+		tgn06 = Cou("TG06",tg06,tgnu06);
+		tgn07 = Cou("TG07",tg07,tgnu07);
+		tgn08 = Cou("TG08",tg08,tgnu08);
+		tgn09 = Cou("TG09",tg09,tgnu09);
+		tgn10 = Cou("TG10",tg10,tgnu10);
+		tgn11 = Cou("TG11",tg11,tgnu11);
+		tgn12 = Cou("TG12",tg12,tgnu12);
+	}
+	public static int Cou(string tag,GameObject tg,GameObject tgnu)
+	{
+		int num = GameObject.FindGameObjectsWithTag(tag).Length;
+		tgnu.GetComponent<TextMesh>().text = ""+num;
+		if(num == 0)
+		{
+			tg.SetActive(false);
+			tgnu.SetActive(false);
+		}
+		return num;
+	}
+	/// <summary>
+	/// A counted hit of type num; types 13 to 15 are not on the list.
+	/// </summary>
+	void TG(int num)
+	{
+		if(num == 0)tgn00 = Dow(tgn00,tgnu00,tgch00);
+		else if(num == 1)tgn01 = Dow(tgn01,tgnu01,tgch01);
+		else if(num == 2)tgn02 = Dow(tgn02,tgnu02,tgch02);
+		else if(num == 3)tgn03 = Dow(tgn03,tgnu03,tgch03);
+		else if(num == 4)tgn04 = Dow(tgn04,tgnu04,tgch04);
+		else if(num == 5)tgn05 = Dow(tgn05,tgnu05,tgch05);
+		else if(num == 6)tgn06 = Dow(tgn06,tgnu06,tgch06);
+		else if(num == 7)tgn07 = Dow(tgn07,tgnu07,tgch07);
+		else if(num == 8)tgn08 = Dow(tgn08,tgnu08,tgch08);
+		else if(num == 9)tgn09 = Dow(tgn09,tgnu09,tgch09);
+		else if(num == 10)tgn10 = Dow(tgn10,tgnu10,tgch10);
+		else if(num == 11)tgn11 = Dow(tgn11,tgnu11,tgch11);
+		else if(num == 12)tgn12 = Dow(tgn12,tgnu12,tgch12);
+	}
+	int Dow(int n,GameObject tgnu,GameObject tgch)
+	{
+		if(n <= 0)return n;
+		n--;
+		tgnu.GetComponent<TextMesh>().text = ""+n;
+		if(n == 0)
+		{
+			tgch.SetActive(true);
+		}
+		return n;
+	}
 }
