@@ -19,8 +19,23 @@ public static class Host
 		return w.ToString();
 	}
 
+	static FieldInfo[] statics;
+	static object[] initial;
+
+	// Each run starts the game's static flags as a new program would.
+	static void ResetStatics()
+	{
+		if (statics == null)
+		{
+			statics = typeof(Player).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+			initial = statics.Select(f => f.GetValue(null)).ToArray();
+		}
+		for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, initial[i]);
+	}
+
 	public static void Run(string scene, TextReader input, TextWriter output)
 	{
+		ResetStatics();
 		Engine.Out = output;
 		Engine.Reset(0);
 		Engine.builder = Scenes.Build;
@@ -85,8 +100,8 @@ public static class Host
 			if (c is Transform) continue;
 			string s = "  " + c.GetType().Name + ":";
 			for (Type ty = c.GetType(); ty != typeof(Component) && ty != typeof(MonoBehaviour) && ty != null; ty = ty.BaseType)
-				foreach (FieldInfo f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					s += " " + f.Name + "=" + Text(f.GetValue(c));
+				foreach (FieldInfo f in ty.GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral) s += " " + f.Name + "=" + Text(f.GetValue(c));
 			Engine.Out.WriteLine(s);
 		}
 	}

@@ -43,7 +43,7 @@ public static class Scenes
 		return Box(O(name, tag, x, y, z, parent), 0.2f, 0.2f, 0.2f);
 	}
 
-	static void MenuCamera() { O("Main Camera", "MainCamera", 0, 0, -10).AddComponent<Camera>(); }
+	static void MenuCamera() { O("MainCamera", "MainCamera", 0, 0, -10).AddComponent<Camera>(); }
 
 	static void Menu()
 	{
@@ -120,8 +120,8 @@ public static class Scenes
 		O("WingL", "WingL", -0.5f, 0, 0, p);
 		O("WingR", "WingR", 0.5f, 0, 0, p);
 		O("Gun", "Gun", 0.3f, 0, 0.5f, p);
-		O("Main Camera", "MainCamera", 0, 0.6f, 0, p).AddComponent<Camera>();
-		GameObject f = O("Follow Camera", "Camera", 0, 1, -65);
+		O("MainCamera", "MainCamera", 0, 0.6f, 0, p).AddComponent<Camera>();
+		GameObject f = O("FollowCamera", "Camera", 0, 1, -65);
 		f.AddComponent<Camera>();
 		f.AddComponent<SmoothFollow>().target = p.transform;
 
@@ -249,7 +249,7 @@ public static class Scenes
 		}
 		Box(O("Star1", "SPACE", -100, 1, -300), 1, 1, 1, true).AddComponent<Star1>().particle = particle.transform;
 		Box(O("Star2", "COIN", -120, 1, -300), 1, 1, 1, true).AddComponent<Star2>().particle = particle.transform;
-		GameObject zone = Box(O("Fire", "FIRE", 200, 1, -300), 6, 4, 6, true);
+		GameObject zone = Box(O("Fire", "FIRE", 250, 1, -300), 6, 4, 6, true);
 		zone.AddComponent<Rigidbody>().isKinematic = true;
 
 		GameObject qm = O("QuadM", "Untagged", 50, 1, -70);

@@ -103,19 +103,26 @@ namespace UnityEngine
 			c.until = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 		}
 
+		static List<MonoBehaviour> StartNew()
+		{
+			List<MonoBehaviour> all = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+			foreach (MonoBehaviour mb in all.Where(m => !m.started).ToList())
+				if (Live(mb) && !mb.started && pending == null) { mb.started = true; Call(mb, "Start", new object[0]); }
+			return all;
+		}
+
 		/// <summary>One frame of Unity's loop.</summary>
 		public static void Frame()
 		{
 			frame++;
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> all = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-			foreach (MonoBehaviour mb in all.Where(m => !m.started).ToList())
-				if (Live(mb) && !mb.started) { mb.started = true; Call(mb, "Start", new object[0]); }
+			List<MonoBehaviour> all = StartNew();
 			foreach (MonoBehaviour mb in all) if (Live(mb) && pending == null) Call(mb, "Update", new object[0]);
 			foreach (MonoBehaviour mb in all) if (Live(mb) && pending == null) Call(mb, "LateUpdate", new object[0]);
 			foreach (Coroutine c in coroutines.ToList())
 				if (c.frame < frame && Time.time + 1e-4f >= c.until && Live(c.owner) && pending == null) Step(c);
 			coroutines.RemoveAll(c => !c.owner);
+			StartNew();
 			Physics.Simulate();
 			foreach (Object o in doomed.ToList()) Kill(o);
 			doomed.Clear();
