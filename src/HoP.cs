@@ -171,7 +171,6 @@ public class HoP : MonoBehaviour {
 		} else {
 			mobile = true;
 		}
-		Ch();
 		M();
 		Z();
 		IsC();
@@ -271,8 +270,7 @@ public class HoP : MonoBehaviour {
 	}
 
 	void M() {
-		// Movement is frozen while the quit dialog is open or the level is cleared. Ch runs again
-		// here, so input is read twice in a frame that moves.
+		// Movement and input are frozen while the quit dialog is open or the level is cleared.
 		if (isWate || cle) {
 			return;
 		}
