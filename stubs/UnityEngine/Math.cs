@@ -11,7 +11,7 @@ namespace UnityEngine
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public override string ToString() { return "(" + F(x) + ", " + F(y) + ")"; }
-		static string F(float f) { return f.ToString("0.00", CultureInfo.InvariantCulture); }
+		static string F(float f) { return (Math.Abs(f) < 0.005f ? 0 : f).ToString("0.00", CultureInfo.InvariantCulture); }
 	}
 
 	public struct Vector3
@@ -44,7 +44,7 @@ namespace UnityEngine
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public override string ToString() { return "(" + F(x) + ", " + F(y) + ", " + F(z) + ")"; }
-		static string F(float f) { return f.ToString("0.00", CultureInfo.InvariantCulture); }
+		static string F(float f) { return (Math.Abs(f) < 0.005f ? 0 : f).ToString("0.00", CultureInfo.InvariantCulture); }
 	}
 
 	public struct Quaternion
