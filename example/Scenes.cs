@@ -195,8 +195,9 @@ public static class Scenes
 		O("SpaceMark", "Untagged", -1, 0.9f, 0, GameObject.Find("HUD"));
 		O("CoinMark", "Untagged", -0.8f, 0.9f, 0, GameObject.Find("HUD"));
 
-		GameObject particle = Prefab("Particle");
-		particle.AddComponent<Particle>();
+		GameObject space = Prefab("SpaceGlow"), coin = Prefab("CoinGlow");
+		space.AddComponent<Particle>();
+		coin.AddComponent<Particle>();
 		GameObject bullet = Prefab("Bullet");
 		bullet.AddComponent<Bullet>();
 		GameObject bul = Box(Prefab("Bul", "BUL"), 0.3f, 0.3f, 0.3f);
@@ -243,12 +244,14 @@ public static class Scenes
 		Type[] plus = { typeof(PlusHeal), typeof(PlusHeal2), typeof(PlusHeal3), typeof(PlusBullet), typeof(PlusBullet2), typeof(PlusBullet3) };
 		for (int n = 0; n < 6; n++)
 		{
-			GameObject g = Box(Prefab(n < 3 ? "Heal" : "Ammo", n < 3 ? "HEAL" : "BULLET"), 1, 1, 1, true);
-			plus[n].GetField("particle").SetValue(g.AddComponent(plus[n]), particle.transform);
+			GameObject g = Box(Prefab((n < 3 ? "Heal" : "Ammo") + (n % 3 + 1), n < 3 ? "HEAL" : "BULLET"), 1, 1, 1, true);
+			GameObject glow = Prefab((n < 3 ? "HealGlow" : "AmmoGlow") + (n % 3 + 1));
+			glow.AddComponent<Particle>();
+			plus[n].GetField("particle").SetValue(g.AddComponent(plus[n]), glow.transform);
 			O((n < 3 ? "SpH" : "SpB") + (n % 3 + 1), "Untagged", 100 + 20 * n, 0.5f, -300).AddComponent<SpP>().plus = g.transform;
 		}
-		Box(O("Star1", "SPACE", -100, 1, -300), 1, 1, 1, true).AddComponent<Star1>().particle = particle.transform;
-		Box(O("Star2", "COIN", -120, 1, -300), 1, 1, 1, true).AddComponent<Star2>().particle = particle.transform;
+		Box(O("Star1", "SPACE", -100, 1, -300), 1, 1, 1, true).AddComponent<Star1>().particle = space.transform;
+		Box(O("Star2", "COIN", -120, 1, -300), 1, 1, 1, true).AddComponent<Star2>().particle = coin.transform;
 		GameObject zone = Box(O("Fire", "FIRE", 250, 1, -300), 6, 4, 6, true);
 		zone.AddComponent<Rigidbody>().isKinematic = true;
 
