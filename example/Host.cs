@@ -71,8 +71,7 @@ public static class Host
 			case "click":
 				if (a.Length > 2) { Input.Click(new Vector3(F(a[1]), F(a[2]), 0)); break; }
 				if ((g = Obj(a[1])) == null) break;
-				Camera cam = Engine.objects.Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).First(c => c != null);
-				Input.Click(cam.WorldToScreenPoint(g.transform.position));
+				Input.Click(Camera.main.WorldToScreenPoint(g.transform.position));
 				break;
 			case "touch": Input.SetTouch(int.Parse(a[1]), new Vector2(F(a[2]), F(a[3])), (TouchPhase)Enum.Parse(typeof(TouchPhase), a[4], true)); break;
 			case "platform": Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), a[1], true); break;

@@ -120,7 +120,9 @@ public static class Scenes
 		O("WingL", "WingL", -0.5f, 0, 0, p);
 		O("WingR", "WingR", 0.5f, 0, 0, p);
 		O("Gun", "Gun", 0.3f, 0, 0.5f, p);
-		O("MainCamera", "MainCamera", 0, 0.6f, 0, p).AddComponent<Camera>();
+		// The view that the scope zooms, and the camera the controls are clicked through.
+		O("MainCamera", "MainCamera", 0, 0.6f, 0, p).AddComponent<Camera>().enabled = false;
+		O("HudCamera", "MainCamera", 0, 0.6f, 0, p).AddComponent<Camera>();
 		GameObject f = O("FollowCamera", "Camera", 0, 1, -65);
 		f.AddComponent<Camera>();
 		f.AddComponent<SmoothFollow>().target = p.transform;

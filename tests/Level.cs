@@ -60,3 +60,104 @@ public class Level
 		Assert.False(Active(o, "Ax2"));
 	}
 }
+
+public class Controls
+{
+	const string Map2 = "pref LMN 2;load Map2;move Target1 -500 1 -500;frames 1;";
+
+	[Fact]
+	public void KeysMoveTurnJumpTiltAndZoom()
+	{
+		string o = Run("Op", Map2 + "hold W;frames 50;show Player");
+		Assert.Equal(-46, Vec(o, "Player", "pos")[2], 2);
+		o = Run("Op", Map2 + "hold D;frames 10;show Player");
+		Assert.Equal(20, Vec(o, "Player", "rot")[1], 1);
+		o = Run("Op", Map2 + "press Space;frames 5;show Player");
+		Assert.True(Vec(o, "Player", "pos")[1] > 1.2f);
+		o = Run("Op", Map2 + "hold T;frames 1;hold W;frames 10;show Player;show MainCamera");
+		Assert.Equal(-50, Vec(o, "Player", "pos")[2], 2);
+		Assert.Equal(358.9f, Vec(o, "MainCamera", "rot")[0], 1);
+		o = Run("Op", Map2 + "press E;frames 1;hold R;frames 10;show Player");
+		Assert.Equal(9, Num(o, "Player", "zoom"), 2);
+	}
+
+	[Fact]
+	public void JumpOnlyFromTheGround()
+	{
+		string o = Run("Op", Map2 + "move Player 0 30 -50;frames 1;hold Space;frames 10;show Player");
+		Assert.True(Vec(o, "Player", "velocity")[1] < 0);
+	}
+
+	[Fact]
+	public void TouchControlsToggleTheScopeAndFire()
+	{
+		string o = Run("Op", Map2 + "touch 0 1108 547 Began;frames 1;touch 0 1108 547 Ended;frames 1;touch 0 1108 173 Began;frames 1;show Player;show Bullet");
+		Assert.Equal("True", Val(o, "Player", "isZoomed"));
+		Assert.Equal("4", Val(o, "Player", "bulletNum"));
+	}
+
+	[Fact]
+	public void QuitDialogAndClearScreenButtons()
+	{
+		string o = Run("Op", Map2 + "press Escape;frames 1;show QuitDialog;hold W;frames 10;show Player;click NO;frames 1;show QuitDialog;frames 10;show Player");
+		Assert.Contains("QuitDialog active=True", o);
+		Assert.False(Active(o, "QuitDialog"));
+		Assert.Contains("Player active=True tag=Player pos=(0.00, 1.00, -50.00)", o);
+		Assert.Equal(-49.12f, Vec(o, "Player", "pos")[2], 2);
+		Assert.EndsWith("load ChM\n", Run("Op", Map2 + "press Escape;frames 1;click YES;frames 1"));
+		string clear = "move Player -200 1 -300;frames 2;";
+		Assert.EndsWith("load Map2\n", Run("Op", Map2 + clear + "click RELOAD;frames 1"));
+		Assert.EndsWith("load ChM\n", Run("Op", Map2 + clear + "click MEN;frames 1"));
+	}
+
+	[Fact]
+	public void RotaryDownStopsThePlayerUntilRaised()
+	{
+		string o = Run("Op", Map2 + "click RotaryDown;frames 60;hold W;frames 10;show Player;show Rotary");
+		Assert.Equal(-50, Vec(o, "Player", "pos")[2], 2);
+		Assert.Equal(-1000, Vec(o, "Rotary", "pos")[1]);
+		o = Run("Op", Map2 + "click RotaryDown;frames 60;click RotaryUp;frames 60;hold W;frames 10;show Player;show Rotary");
+		Assert.Equal(-49.2f, Vec(o, "Player", "pos")[2], 2);
+		Assert.Equal(-998.3f, Vec(o, "Rotary", "pos")[1], 2);
+	}
+
+	[Fact]
+	public void QReloadMovesOnlyWhatTheReserveHolds()
+	{
+		string c = Map2 + "press E;frames 1;";
+		for (int n = 0; n < 28; n++) c += "click 10 10;frames 60;press Q;frames 1;";
+		string o = Run("Op", c + "show Player");
+		Assert.Equal("5", Val(o, "Player", "bulletNum"));
+		Assert.Equal("2", Val(o, "Player", "bulletNumber"));
+		o = Run("Op", c + "click 10 10;frames 60;click 10 10;frames 60;click 10 10;frames 60;press Q;frames 1;show Player");
+		Assert.Equal("4", Val(o, "Player", "bulletNum"));
+		Assert.Equal("0", Val(o, "Player", "bulletNumber"));
+	}
+
+	[Fact]
+	public void TouchingCreaturesHurtsButNotTypes13To15()
+	{
+		string o = Run("Op", Map2 + "move HK 0 1 -49.5;frames 50;show Player");
+		Assert.Equal(95.1f, Num(o, "Player", "energy"), 2);
+		o = Run("Op", Map2 + "move Bush 0 1 -49.5;frames 50;show Player");
+		Assert.Equal(100, Num(o, "Player", "energy"));
+	}
+
+	[Fact]
+	public void AmmoPickupAddsTwentyToTheReserve()
+	{
+		string o = Run("Op", Map2 + "frames 251;move Player 160 1 -300;frames 1;show Player");
+		Assert.Equal("50", Val(o, "Player", "bulletNumber"));
+	}
+
+	[Fact]
+	public void OnLevelsOneAndThreeTheMonkeyCountsOneShotInFive()
+	{
+		string shot = "move Monkey 0 1 -30;press E;frames 1;click 10 10;frames 2;show Monkey;show Rotary";
+		string o = Run("Op", "seed 1;pref LMN 1;load Map1;move Target1 -500 1 -500;frames 1;" + shot);
+		string roll = Val(o, "Monkey", "randomX");
+		Assert.Equal(roll == "1" ? "0" : "1", Val(o, "Rotary", "tgn08"));
+		o = Run("Op", Map2 + shot);
+		Assert.Equal("0", Val(o, "Rotary", "tgn08"));
+	}
+}

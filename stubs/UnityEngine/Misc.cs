@@ -129,7 +129,7 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60;
 
-		public static Camera main { get { GameObject g = Engine.objects.FirstOrDefault(o => o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>() != null); return g == null ? null : g.GetComponent<Camera>(); } }
+		public static Camera main { get { GameObject g = Engine.objects.FirstOrDefault(o => o.tag == "MainCamera" && o.activeInHierarchy && o.GetComponent<Camera>() != null && o.GetComponent<Camera>().enabled); return g == null ? null : g.GetComponent<Camera>(); } }
 
 		float Tan { get { return (float)Math.Tan(fieldOfView * Math.PI / 360); } }
 		float Aspect { get { return (float)Screen.width / Screen.height; } }
