@@ -3,8 +3,6 @@ using static Play;
 
 public class Items
 {
-	const string Map2 = "pref LMN 2;load Map2;move Target1 -500 1 -500;frames 1;";
-
 	[Fact]
 	public void ProjectilesFlyAndGo()
 	{

@@ -3,19 +3,19 @@ using static Play;
 
 public class Level
 {
-	const string Map2 = "pref LMN 2;load Map2;frames 1;";
+	const string Ahead = "pref LMN 2;load Map2;frames 1;";
 
 	[Fact]
 	public void ScopeShotHitsTargetUnderCrosshairAndQReloads()
 	{
-		string o = Run("Op", Map2 + "press E;frames 1;show MainCamera;click 10 10;frames 1;show Player;frames 60;show Target1;show Rotary;show TGNu00");
+		string o = Run("Op", Ahead + "press E;frames 1;show MainCamera;click 10 10;frames 1;show Player;frames 60;show Target1;show Rotary;show TGNu00");
 		Assert.False(Active(o, "MainCamera"));
 		Assert.Contains("play shot at (0.00, 1.00, -50.00)", o);
 		Assert.Equal("4", Val(o, "Player", "bulletNum"));
 		Assert.Equal("Finish", Val(o, "Target1", "tag"));
 		Assert.Equal("2", Val(o, "Rotary", "tgn00"));
 		Assert.Equal("2", Val(o, "TGNu00", "text"));
-		o = Run("Op", Map2 + "press E;frames 1;click 10 10;frames 70;press Q;frames 1;show Player");
+		o = Run("Op", Ahead + "press E;frames 1;click 10 10;frames 70;press Q;frames 1;show Player");
 		Assert.Equal("5", Val(o, "Player", "bulletNum"));
 		Assert.Equal("29", Val(o, "Player", "bulletNumber"));
 		Assert.Contains("play reload", o);
@@ -59,12 +59,23 @@ public class Level
 		Assert.True(Active(o, "M1A"));
 		Assert.False(Active(o, "Ax2"));
 	}
+
+	[Fact]
+	public void ClearNeverLowersMcmnNorRaisesItPast25()
+	{
+		string clear = "load Map2;frames 1;move Player -200 1 -300;frames 2;load ChM;frames 1;show Ax4;show Ax5";
+		string o = Run("Op", "pref MCMN 3;pref LMN 2;" + clear);
+		Assert.False(Active(o, "Ax4"));
+		Assert.True(Active(o, "Ax5"));
+		o = Run("Op", "pref MCMN 3;pref LMN 26;" + clear);
+		Assert.True(Active(o, "Ax5"));
+		o = Run("Op", "pref MCMN 3;pref LMN 4;" + clear);
+		Assert.False(Active(o, "Ax5"));
+	}
 }
 
 public class Controls
 {
-	const string Map2 = "pref LMN 2;load Map2;move Target1 -500 1 -500;frames 1;";
-
 	[Fact]
 	public void KeysMoveTurnJumpTiltAndZoom()
 	{

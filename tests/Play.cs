@@ -8,6 +8,9 @@ using Xunit;
 /// <summary>Runs a scene with typed commands (';' between them) and reads what `show` printed.</summary>
 static class Play
 {
+	// Map2 with the target ahead of the player moved out of the way.
+	public const string Map2 = "pref LMN 2;load Map2;move Target1 -500 1 -500;frames 1;";
+
 	public static string Run(string scene, string commands) { return Host.Run(scene, commands.Replace(';', '\n')); }
 
 	// The last block that `show NAME` printed.
