@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3(0, 0, -1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 		public float this[int i] {
 			get { return i == 0 ? x : i == 1 ? y : z; }
 			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
@@ -34,7 +33,6 @@ namespace UnityEngine
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-6f ? this / m : zero; } }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -81,7 +79,7 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		public static Quaternion LookRotation(Vector3 forward)
 		{
 			Vector3 f = forward.normalized;
 			if (f.magnitude < 1e-6f) return identity;
@@ -89,7 +87,6 @@ namespace UnityEngine
 			double pitch = -Math.Asin(Math.Max(-1, Math.Min(1, f.y))) * 180 / Math.PI;
 			return Euler((float)pitch, (float)yaw, 0);
 		}
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
@@ -125,7 +122,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public float distance;
-		public Vector3 point;
 		public Collider collider;
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -133,8 +129,6 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 center, extents;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
-		public Vector3 size { get { return extents * 2; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 		public bool Intersects(Bounds b)

@@ -70,8 +70,8 @@ namespace UnityEngine
 		public static Touch GetTouch(int i) { return touches[i]; }
 	}
 
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public enum ScreenOrientation { Unknown, LandscapeLeft }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -116,7 +116,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 		public static int seed { set { rng = new System.Random(value); } }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 
 	public class WaitForSeconds

@@ -119,7 +119,7 @@ namespace UnityEngine
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				float t = c.Hit(ray);
 				if (t >= 0 && t <= maxDistance + 1e-3f && t < hit.distance)
-					hit = new RaycastHit { distance = t, point = ray.origin + ray.direction * t, collider = c };
+					hit = new RaycastHit { distance = t, collider = c };
 			}
 			return hit.collider != null;
 		}
