@@ -174,12 +174,13 @@ namespace UnityEngine
 				if (step > 0) a.transform.position += to.normalized * step;
 			}
 			List<Collider> all = Colliders().ToList();
+			List<Bounds> box = all.Select(c => c.bounds).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (!Moving(a) && !Moving(b) || Related(a.gameObject, b.gameObject) || !a.bounds.Intersects(b.bounds)) continue;
+					if (!Moving(a) && !Moving(b) || !box[i].Intersects(box[j]) || Related(a.gameObject, b.gameObject)) continue;
 					bool enter = !touching.Contains((a, b));
 					now.Add((a, b));
 					if (a.isTrigger || b.isTrigger)
