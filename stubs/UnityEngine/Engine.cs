@@ -30,7 +30,6 @@ namespace UnityEngine
 
 		public static void Reset(int seed)
 		{
-			objects.Clear(); doomed.Clear(); coroutines.Clear(); Physics.Clear();
 			PlayerPrefs.prefs.Clear(); Input.Clear();
 			Random.seed = seed;
 			Time.time = 0; frame = 0; pending = null; quit = false;
@@ -49,15 +48,15 @@ namespace UnityEngine
 		/// <summary>Removes a template from the scene, for Instantiate to copy.</summary>
 		public static GameObject Prefab(GameObject go)
 		{
-			foreach (Transform t in go.GetComponentsInTree()) objects.Remove(t.gameObject);
+			foreach (Transform t in go.Tree()) objects.Remove(t.gameObject);
 			return go;
 		}
 
-		static IEnumerable<Transform> GetComponentsInTree(this GameObject go)
+		static IEnumerable<Transform> Tree(this GameObject go)
 		{
 			yield return go.transform;
 			foreach (Transform c in go.transform.children.ToList())
-				foreach (Transform t in c.gameObject.GetComponentsInTree()) yield return t;
+				foreach (Transform t in c.gameObject.Tree()) yield return t;
 		}
 
 		internal static GameObject Clone(GameObject src, Transform parent)
@@ -135,7 +134,7 @@ namespace UnityEngine
 			o.destroyed = true;
 			if (o is Component c) { c.gameObject.components.Remove(c); return; }
 			GameObject go = (GameObject)o;
-			foreach (Transform t in go.GetComponentsInTree().ToList())
+			foreach (Transform t in go.Tree().ToList())
 			{
 				t.gameObject.destroyed = true;
 				foreach (Component k in t.gameObject.components) k.destroyed = true;

@@ -211,9 +211,7 @@ namespace UnityEngine
 
 		static void Notify(GameObject g, string method, object arg)
 		{
-			if (!g.activeInHierarchy) return;
-			foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
-				if (mb) Engine.Call(mb, method, new[] { arg });
+			if (g.activeInHierarchy) g.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
