@@ -49,6 +49,7 @@ public class Frog : MonoBehaviour {
         // These bools are cleared every frame, so each true set below lasts only one frame.
         ani.SetBool("Move", false);
         ani.SetBool("Action", false);
+        ani.SetBool("Attack", false);
 
         if (aniTime > 0)
         {

@@ -159,13 +159,25 @@ public class HoP : MonoBehaviour {
 		li1 = GameObject.FindWithTag("LI1").gameObject;
 		li2 = GameObject.FindWithTag("LI2").gameObject;
 		chick = GameObject.FindWithTag("Chick").gameObject;
+		// The flags are static and outlive a scene load, so each tutorial starts them anew.
+		ready = true;
+		isWate = false;
+		tar = false;
+		cle = false;
+		sho = false;
+		MC();
+		qm.SetActive(false);
+		cli1.SetActive(false);
+		cli2.SetActive(false);
+		cli3.SetActive(false);
+		cli4.SetActive(false);
+		cli5.SetActive(false);
 
 		rmd.SetActive(false);
 	}
 
 	// Update is called once per frame
 	void Update() {
-		MC();
 		if (Input.touchCount == 0) {
 			mobile = false;
 		} else {
@@ -191,12 +203,12 @@ public class HoP : MonoBehaviour {
 			cle2.transform.localScale = new Vector3(cle2.transform.localScale.x - 1, 1, 1);
 			cle3.transform.localScale = new Vector3(cle3.transform.localScale.x - 1, 1, 1);
 		}
-		// Escape opens the quit dialog. From the next frame on, every Update reads the mouse ray
+		// Escape opens the quit dialog. From the next frame on, each click reads the mouse ray
 		// in Cm until a choice is made.
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			qm.SetActive(true);
 			isWate = true;
-		} else if (isWate) {
+		} else if (isWate && Input.GetButtonDown("Fire1")) {
 			Cm();
 		}
 		if (shot.activeSelf) {

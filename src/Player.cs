@@ -140,13 +140,13 @@ public class Player : MonoBehaviour {
 		} else {
 			mobile = true;
 		}
+		M ();
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			qm.SetActive (true);
 			isWate = true;
 		} else if ((isWate || cle) && Input.GetButtonDown ("Fire1")) {
 			Cm ();
 		}
-		M ();
 		Z ();
 		IsC ();
 		if (taring) {

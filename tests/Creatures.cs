@@ -52,6 +52,9 @@ public class Creatures
 		Assert.Equal("(0.00, 1.00, -50.00)", Val(o, "Target2", "target"));
 		Assert.Equal("(0.00, 1.00, -50.00)", Val(o, "Frog", "target"));
 		Assert.Equal("False", Val(o, "HU", "hasTarget"));
+		o = Run("Op", "pref LMN 1;load Map1;frames 1;send Rotary TG 0;move Frog 0 1 -48;frames 101;show Frog;move Frog 0 1 -80;frames 100;show Frog");
+		Assert.Contains("Attack:True", o);
+		Assert.Contains("Attack:False", Val(o, "Frog", "values"));
 		o = Run("Op", "pref LMN 2;load Map2;frames 1;press E;frames 1;click 10 10;frames 3;show Target2");
 		Assert.Equal("False", Val(o, "Target2", "hasTarget"));
 	}
@@ -73,9 +76,13 @@ public class Creatures
 	[Fact]
 	public void ShooterNearerClosesInAndStillFires()
 	{
-		string o = Run("Op", Map2 + "move HG 0 1 -30.5;frames 300;show HG");
+		string o = Run("Op", Map2 + "move HG 0 1 -30.5;frames 256;show HG;show Bul");
 		Assert.Equal("(0.00, 1.00, -50.00)", Val(o, "HG", "target"));
 		Assert.Contains("play gun at (0.00, 1.00, -", o);
+		Assert.Equal(180, Vec(o, "HG", "rot")[1], 1);
+		Assert.Equal(180, Vec(o, "Bul", "rot")[1], 1);
+		o = Run("Op", Map2 + "move Target2 0 1 -30;frames 50;show Target2");
+		Assert.Equal(180, Vec(o, "Target2", "rot")[1], 1);
 	}
 
 	[Fact]

@@ -19,6 +19,9 @@ public class Level
 		Assert.Equal("5", Val(o, "Player", "bulletNum"));
 		Assert.Equal("29", Val(o, "Player", "bulletNumber"));
 		Assert.Contains("play reload", o);
+		o = Run("Op", Ahead + "press E;frames 1;press Escape;frames 1;click NO;frames 1;show Player");
+		Assert.DoesNotContain("play shot", o);
+		Assert.Equal("5", Val(o, "Player", "bulletNum"));
 	}
 
 	[Fact]
@@ -105,6 +108,7 @@ public class Controls
 		string o = Run("Op", Map2 + "touch 0 1108 547 Began;frames 1;touch 0 1108 547 Ended;frames 1;touch 0 1108 173 Began;frames 1;show Player;show Bullet");
 		Assert.Equal("True", Val(o, "Player", "isZoomed"));
 		Assert.Equal("4", Val(o, "Player", "bulletNum"));
+		Assert.False(Active(Run("Op", Map2 + "press Escape;frames 1;touch 0 484 204 Began;frames 1;show QuitDialog"), "QuitDialog"));
 	}
 
 	[Fact]
@@ -114,7 +118,7 @@ public class Controls
 		Assert.Contains("QuitDialog active=True", o);
 		Assert.False(Active(o, "QuitDialog"));
 		Assert.Contains("Player active=True tag=Player pos=(0.00, 1.00, -50.00)", o);
-		Assert.Equal(-49.12f, Vec(o, "Player", "pos")[2], 2);
+		Assert.Equal(-49.2f, Vec(o, "Player", "pos")[2], 2);
 		Assert.EndsWith("load ChM\n", Run("Op", Map2 + "press Escape;frames 1;click YES;frames 1"));
 		string clear = "move Player -200 1 -300;frames 2;";
 		Assert.EndsWith("load Map2\n", Run("Op", Map2 + clear + "click RELOAD;frames 1"));

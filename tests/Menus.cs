@@ -22,6 +22,7 @@ public class Menus
 		Assert.True(Active(o, "BM"));
 		Assert.False(Active(o, "BQ"));
 		Assert.EndsWith("load ChM\n", Run("Main", "frames 1;click LEF;frames 1"));
+		Assert.EndsWith("load ChM\n", Run("Main", "frames 1;touch 0 453 360 Began;frames 1"));
 		o = Run("Main", "pref LMN 4;frames 1;click RIG;frames 1;load ChM;click MAP01;frames 1");
 		Assert.Contains("load Ho", o);
 		Assert.Contains("load Map1", o);

@@ -44,6 +44,8 @@ namespace UnityEngine
 			int k = touches.FindIndex(x => x.fingerId == i);
 			if (k < 0) touches.Add(t); else touches[k] = t;
 			mousePosition = touches[0].position;
+			// As in Unity, the first touch acts as the mouse: its beginning is a click.
+			if (phase == TouchPhase.Began && touches[0].fingerId == i) fire = true;
 		}
 
 		internal static void EndFrame()

@@ -171,7 +171,10 @@ namespace UnityEngine
 			{
 				Vector3 to = a.destination - a.transform.position;
 				float step = Math.Min(a.speed * dt, to.magnitude - a.stoppingDistance);
-				if (step > 0) a.transform.position += to.normalized * step;
+				if (step <= 0) continue;
+				a.transform.position += to.normalized * step;
+				// The agent turns the body about y toward where it walks.
+				if (to.x != 0 || to.z != 0) a.transform.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z));
 			}
 			List<Collider> all = Colliders().ToList();
 			List<Bounds> box = all.Select(c => c.bounds).ToList();
