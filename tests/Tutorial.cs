@@ -32,10 +32,10 @@ public class Tutorial
 	public void QuitDialogResumesOrLeaves()
 	{
 		Assert.False(Active(Run("Ho", "frames 3;show QuitDialog"), "QuitDialog"));
-		string o = Run("Ho", "frames 3;press Escape;frames 1;click NO;frames 1;show QuitDialog;show Player");
+		string o = Run("Ho", "frames 3;press Escape;frames 1;click NO;frames 1;show Player;show QuitDialog;press Escape;frames 3;show QuitDialog");
 		Assert.Equal("False", Val(o, "Player", "isWate"));
-		Assert.False(Active(o, "QuitDialog"));
-		Assert.True(Active(Run("Ho", "frames 3;press Escape;frames 1;click NO;frames 1;press Escape;frames 3;show QuitDialog"), "QuitDialog"));
+		Assert.Contains("\nQuitDialog active=False", o);
+		Assert.True(Active(o, "QuitDialog"));
 		string walk = ";frames 3;hold W;frames 10;show Player";
 		o = Run("Ho", "frames 3;press Escape;frames 1;click RELOAD;frames 6" + walk);
 		Assert.Equal(2, Count(o, "load Ho"));
