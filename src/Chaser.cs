@@ -68,7 +68,7 @@ public class Chaser : MonoBehaviour {
 				ani.SetBool("Move", true);
 			}
 		//action값으로 행동
-		} else {
+		} else if (di > aDi) {
 			//랜덤으로 action 고르기
 			if(actionTime <= 0) {
 				// The integer Range excludes its upper bound: action is 1 to 3, speed 1 or 2,

@@ -84,10 +84,10 @@ public class Frog : MonoBehaviour {
                 
                 
             }
-            else
+            else if (diS > aDi)
             {
-                // This branch also runs while the player is in range but aniTime is above 0, so
-                // wander moves happen between chase steps.
+                // Reached only beyond aDi. In range with aniTime above 0, it neither chases nor
+                // wanders.
                 if (actionTime <= 0)
                 {
                     // Int Random.Range excludes the max. So action is 1 walk (3 to 5 s), 2 turn (1

@@ -79,9 +79,10 @@ public class HK : MonoBehaviour {
                 }
                 
             }
-            else
+            else if (diS > aDi)
             {
-                // This branch also runs while the player is in range but aniTime is above 0.
+                // Reached only beyond aDi. In range with aniTime above 0, it neither chases nor
+                // wanders.
                 if (actionTime <= 0)
                 {
                     // Action 1 turns for 1 to 2 s, action 2 stands for 1 to 3 s.

@@ -79,9 +79,10 @@ public class HU : MonoBehaviour {
                 }
                 
             }
-            else
+            else if (diS > aDi)
             {
-                // This branch also runs while the player is in range but aniTime is above 0.
+                // Reached only beyond aDi. In range with aniTime above 0, it neither chases nor
+                // wanders.
                 if (actionTime <= 0)
                 {
                     // Action is 1 walk (3 to 5 s), 2 turn (1 to 2 s) or 3 stand (1 to 3 s). Speed

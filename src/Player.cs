@@ -272,8 +272,7 @@ public class Player : MonoBehaviour {
 			Instantiate (bullet, camera.transform.position, camera.transform.rotation);
 			AudioSource.PlayClipAtPoint (sh, transform.position);
 			bulletNum--;
-			// The cooldown coroutine starts after the shot is spent, so canShot stays true for
-			// about 0.1 s and FG can fire again inside that window if bulletNum allows.
+			canShot = false;
 			StartCoroutine ("BL", 1);
 			
 			RaycastHit hit;
@@ -583,7 +582,7 @@ public class Player : MonoBehaviour {
 									isJump = true;
 								} else if (hit.transform.tag == "BS") {
 									FG ();
-								} else if (hit.transform.tag == "BR") {
+								} else if (hit.transform.tag == "BR" && canShot && bulletNum < 5) {
 									StartCoroutine ("BL", 2);
 								} else if (hit.transform.tag == "BSC") {
 									if (touch1) {

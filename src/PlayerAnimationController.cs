@@ -150,7 +150,8 @@ public class PlayerAnimationController : MonoBehaviour
                         }
                         if (t.phase.Equals(TouchPhase.Ended))
                         {
-
+                            horizontal = 0f;
+                            vertical = 0f;
                         }
                     }
                     else if (i == 1)

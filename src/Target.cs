@@ -79,7 +79,7 @@ public class Target : MonoBehaviour
 					ani.SetBool("Move",true);
 				}
 			}
-			else
+			else if(dist > aDi)
 			{
 				if(actionTime <= 0)
 				{

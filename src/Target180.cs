@@ -77,7 +77,7 @@ public class Target180 : MonoBehaviour
 					ani.SetBool("Move",true);
 				}
 			}
-			else
+			else if(dist > aDi)
 			{
 				if(actionTime <= 0)
 				{

@@ -88,7 +88,7 @@ public class Target90 : MonoBehaviour
                     ani.SetBool("Move", true);
                 }
             }
-            else
+            else if (di > this.aDi)
             {
                 if (actionTime <= 0)
                 {

@@ -9,6 +9,8 @@ public class Creatures
 		string o = Run("Op", Map2 + "move HU 0 1 -40;frames 400;show HU");
 		Assert.Equal("(0.00, 1.00, -50.00)", Val(o, "HU", "target"));
 		Assert.True(Vec(o, "HU", "pos")[2] < -45);
+		o = Run("Op", Map2 + "move Chaser 0 1 -40;frames 600;show Chaser");
+		Assert.Equal("(0.00, 1.00, -49.00) rot=(0.00, 180.00, 0.00)", Val(o, "Chaser", "pos") + " rot=" + Val(o, "Chaser", "rot"));
 		o = Run("Op", Map2 + "press Escape;frames 1;move HU 0 1 -40;frames 400;show HU");
 		Assert.Equal("(0.00, 1.00, -40.00)", Val(o, "HU", "pos"));
 		o = Run("Op", Map2 + "frames 300;show Target2");

@@ -89,7 +89,7 @@ public class Items
 		Assert.InRange(Vec(o, "Body", "pos")[2], -0.4f, -0.3f);
 		o = Run("Body", "frames 2;press Space;frames 10;show Body");
 		Assert.True(Vec(o, "Body", "pos")[1] > 1.5f);
-		o = Run("Body", "platform Android;touch 0 640 360 Began;frames 1;touch 0 640 560 Moved;frames 1;frames 49;show Body");
-		Assert.True(Vec(o, "Body", "pos")[2] > 0.4f);
+		o = Run("Body", "platform Android;touch 0 640 360 Began;frames 1;touch 0 640 560 Moved;frames 1;frames 49;touch 0 640 560 Ended;frames 50;show Body");
+		Assert.InRange(Vec(o, "Body", "pos")[2], 0.4f, 0.6f);
 	}
 }
